@@ -9,16 +9,16 @@ public class SetMusics : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            MusicManager.Instance.SetMute(false, true);
+            SoundManager.INSTANCE.SetMute(false, true);
         }
         if (Input.GetMouseButtonDown(1))
         {
-            MusicManager.Instance.SetMute(true, true);
+            SoundManager.INSTANCE.SetMute(true, true);
         }
 
         if (Input.GetKeyDown(KeyCode.X))
         {
-            MusicManager.Instance.PlaySound("Upgrade", 1);
+            SoundManager.INSTANCE.PlaySound("Upgrade", 1);
         }
     }
 }

@@ -52,6 +52,18 @@ public class SoundManager : UnitySingleton<SoundManager>
     }
 
     /// <summary>
+    /// With music true, mutes or unmutes through 设置音乐开关 and keeps iskai in step with it.
+    /// </summary>
+    public void SetMute(bool mute, bool music)
+    {
+        if (music)
+        {
+            iskai = !mute;
+            设置音乐开关(iskai);
+        }
+    }
+
+    /// <summary>
     /// Affects only pooled effect sources and music. Voices and PlayLoopSound sources keep their
     /// volume.
     /// </summary>

@@ -1,9 +1,9 @@
 public enum cheackEnum
 {
     /// <summary>
-    /// Declared first, so empty is the default value of any unset cheackEnum.
+    /// Declared first, so NULL is the default value of any unset cheackEnum.
     /// </summary>
-    empty,
+    NULL,
     idiom,
     key
 }

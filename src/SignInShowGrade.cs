@@ -1,0 +1,7 @@
+public enum SignInShowGrade
+{
+    def,
+    tong,
+    yin,
+    jin
+}
