@@ -592,6 +592,22 @@ public class GameLevelMgr : UnitySingleton<GameLevelMgr>
     }
 
     /// <summary>
+    /// Shows one hidden tray button with this character. Buttons with the same character are
+    /// alike, so any one of them will do.
+    /// </summary>
+    private void ShowSelectBut(string str)
+    {
+        foreach (var var in selectButs)
+        {
+            if (var.idiom_text.text.Contains(str) && !var.idiom_text.enabled)
+            {
+                var.Show();
+                return;
+            }
+        }
+    }
+
+    /// <summary>
     /// Returns the first idiom that contains this cell and still has unfinished cells, or null if
     /// none does.
     /// </summary>
@@ -621,18 +637,25 @@ public class GameLevelMgr : UnitySingleton<GameLevelMgr>
     public void 提示()
     {
         // Reveals the answer in the current key cell, then checks it like a pick, which confirms
-        // it and moves on. The hint count drops only after that. With no hints left, the purchase
-        // page opens instead.
+        // it and moves on. A wrong pick in the cell goes back to the tray, and one tray button
+        // with the answer is hidden. The hint count drops only after that. With no hints left,
+        // the purchase page opens instead.
         if (UnitySingleton<GameManager>.INSTANCE.提示次数 > 0)
         {
+            if (currKey.isHave)
+            {
+                ShowSelectBut(currKey.idiom_text.text);
+            }
+
             //设置当前key值
             currKey.idiom_text.text = currKey.mycheack.idiomStr;
             currKey.isHave = true;
             foreach (var var in selectButs)
             {
-                if (var.idiom_text.text.Contains(currKey.idiom_text.text))
+                if (var.idiom_text.text.Contains(currKey.idiom_text.text) && var.idiom_text.enabled)
                 {
                     var.Hide();
+                    break;
                 }
             }
 
@@ -663,6 +686,13 @@ public class GameLevelMgr : UnitySingleton<GameLevelMgr>
     {
         if (currselectBut == null)
         {
+            // A correct pick in another cell cleared currselectBut, so a wrong pick still in this
+            // cell gets a tray button back by its character.
+            if (currKey.isHave)
+            {
+                ShowSelectBut(currKey.idiom_text.text);
+            }
+
             currselectBut = but;
             currselectBut.Hide();
         }
@@ -901,21 +931,22 @@ public class GameLevelMgr : UnitySingleton<GameLevelMgr>
             return;
         }
 
-        // Tapping a filled cell clears it, returns the matching tray button and resets isTrue, so
-        // SetNextSelcth will visit it again; the selection does not move. Tapping an empty cell
-        // selects it.
+        // Tapping a filled cell clears it, returns one hidden tray button with its character and
+        // resets isTrue, so SetNextSelcth will visit it again; the selection does not move.
+        // Tapping an empty cell selects it, and the search for the next cell goes on from there.
         if (cheack.idiom_text.text != "")
         {
             //移除已经赋值的答案
             string str = cheack.idiom_text.text;
             foreach (var var in selectButs)
             {
-                if (var.idiom_text.text.Contains(str))
+                if (var.idiom_text.text.Contains(str) && !var.idiom_text.enabled)
                 {
                     var.Show();
                     cheack.idiom_text.text = "";
                     cheack.isHave = false;
                     cheack.isTrue = false;
+                    break;
                 }
             }
         }
@@ -927,6 +958,7 @@ public class GameLevelMgr : UnitySingleton<GameLevelMgr>
             }
 
             currKey = cheack;
+            keyIndex = keyCheackbut.IndexOf(cheack);
             currKey.SetKeySelect();
         }
     }

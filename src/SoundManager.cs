@@ -104,9 +104,13 @@ public class SoundManager : UnitySingleton<SoundManager>
     {
         AudioClip audioClip = Resources.Load<AudioClip>(musicDir + str);
         musics.clip = audioClip;
-        musics.volume = 1;
 
-        musics.Play();
+        // Keeps the volume SetVolum chose. While the switch is off the clip waits, and
+        // 设置音乐开关(true) starts it.
+        if (iskai)
+        {
+            musics.Play();
+        }
     }
 
     //暂停bg音乐
@@ -139,7 +143,7 @@ public class SoundManager : UnitySingleton<SoundManager>
         audios.clip = Resources.Load<AudioClip>(voicesDir + path);
         audios.clip.LoadAudioData();
         Debug.Log("大小"+ m_MultipleVoice);
-        audios.volume = 0.5f;
+        audios.volume = iskai ? 0.5f * m_MultipleVoice : 0;
         audios.loop = false;
         audios.Play();
         //回收到未使用队列

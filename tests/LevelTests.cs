@@ -17,31 +17,33 @@ public class LevelTests : Play
         Assert.Equal("", keys[0].idiom_text.text);
         Assert.False(Cell(0).GetComponent<Image>().enabled);
 
-        // A wrong character shows as wrong; the next pick puts its tray button back.
-        Pick(keys[1].mycheack.idiomStr);
+        // A wrong character shows as wrong; the next pick puts its tray button back, and the new
+        // wrong one stays while a chosen cell is filled.
+        Pick(keys[3].mycheack.idiomStr);
         Assert.Equal(Color.red, keys[0].idiom_text.color);
         Assert.False(keys[0].isTrue);
         Assert.Equal("tiancicuowu2", Go("SoundManager").GetComponents<AudioSource>()[1].clip.name);
-        Pick(keys[0].mycheack.idiomStr);
-        Assert.True(keys[0].isTrue);
-        Assert.Equal(Color.yellow, keys[1].GetComponent<Image>().color);
+        Pick(keys[1].mycheack.idiomStr);
+        Run("click playbg/" + keys[2].gameObject.name);
+        Pick(keys[2].mycheack.idiomStr);
+        Assert.True(keys[2].isTrue);
 
         // Its idiom is complete: the cells show finished and four coins fly, counted as they land.
         Run("wait 0.5");
-        Assert.Equal(Color.green, keys[0].GetComponent<Image>().color);
+        Assert.Equal(Color.green, keys[2].GetComponent<Image>().color);
         Assert.Equal("0", Text("金币移动终点位置/金币数"));
         Run("wait 1");
         Assert.Equal("4", Text("金币移动终点位置/金币数"));
 
         // A filled cell of an unfinished idiom is cleared by a click and its tray button shows again.
-        Pick(keys[1].mycheack.idiomStr);
-        Run("click playbg/" + keys[1].gameObject.name);
-        Assert.Equal("", keys[1].idiom_text.text);
-        Assert.False(keys[1].isTrue);
-        Run("click playbg/" + keys[1].gameObject.name);
-        Pick(keys[1].mycheack.idiomStr);
+        Pick(keys[3].mycheack.idiomStr);
+        Run("click playbg/" + keys[3].gameObject.name);
+        Assert.Equal("", keys[3].idiom_text.text);
+        Assert.False(keys[3].isTrue);
+        Run("click playbg/" + keys[3].gameObject.name);
 
-        foreach (CheackBut key in keys.Skip(2)) Pick(key.mycheack.idiomStr);
+        // The search wraps back to the wrong pick, and the right one puts its tray button back.
+        foreach (int k in new[] { 3, 4, 0, 1 }) Pick(keys[k].mycheack.idiomStr);
         Assert.True(keys.All(k => k.isTrue));
         Run("wait 1.3");
         Assert.Equal(0, PlayerPrefs.GetInt("LevelId"));
@@ -66,12 +68,17 @@ public class LevelTests : Play
         Assert.False(Shown("购买提示页面"));
         Assert.Equal("1", Text("GameManager/提示次数"));
 
+        // A wrong pick in the cell goes back to the tray when the hint fills it.
         CheackBut first = GameLevelMgr.INSTANCE.keyCheackbut[0];
+        CheackBut second = GameLevelMgr.INSTANCE.keyCheackbut[1];
+        Pick(second.mycheack.idiomStr);
         Run("call GameLevelMgr 提示");
         Assert.Equal(first.mycheack.idiomStr, first.idiom_text.text);
         Assert.True(first.isTrue);
-        Assert.Equal(Color.yellow, GameLevelMgr.INSTANCE.keyCheackbut[1].GetComponent<Image>().color);
+        Assert.Equal(Color.yellow, second.GetComponent<Image>().color);
         Assert.Equal("0", Text("GameManager/提示次数"));
+        Pick(second.mycheack.idiomStr);
+        Assert.True(second.isTrue);
     }
 
     [Fact]

@@ -22,12 +22,16 @@ public class SoundTests : Play
         Run("call SoundManager StopLoopSound rain");
         Assert.False(Sources()[3].isPlaying);
 
-        Run("mouse 1");
+        Run("mouse 1", "call SoundManager PlaySound zi");
         Assert.Equal(0, Sources()[2].volume);
         Run("mouse 0");
         Assert.Equal(1, Sources()[2].volume);
         Run("mouse 1", "call SoundManager 打开关闭音乐");
         Assert.Equal(1, Sources()[2].volume);
+
+        // Music keeps the volume that was set.
+        Run("call SoundManager SetVolum 0.3", "call SoundManager PlayMusic zi");
+        Assert.Equal(0.3f, Sources()[0].volume);
     }
 
     [Fact]
