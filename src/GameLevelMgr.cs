@@ -392,7 +392,7 @@ public class GameLevelMgr : UnitySingleton<GameLevelMgr>
                 continue;
             }
 
-            string fuck = var.Substring(0, 4);
+            string curridiom = var.Substring(0, 4);
             bool found = false;
             //找到第一行
             for (int i = 0; i < 9; i++)
@@ -409,7 +409,7 @@ public class GameLevelMgr : UnitySingleton<GameLevelMgr>
                     // tries four cells along the row and, failing that, four down the column. Near
                     // the edge fewer than four cells fit, the string is too short to match, and
                     // the scan goes on.
-                    if (cheackBut.mycheack.idiomStr == fuck[0].ToString())
+                    if (cheackBut.mycheack.idiomStr == curridiom[0].ToString())
                     {
                         CheackBut[] cheackButs = new CheackBut[4];
                         string teststr = "";
@@ -427,7 +427,7 @@ public class GameLevelMgr : UnitySingleton<GameLevelMgr>
                             }
                         }
 
-                        if (teststr.Contains(fuck))
+                        if (teststr.Contains(curridiom))
                         {
                             idiomDic.Add(new Idiom(cheackButs));
                             found = true;
@@ -452,7 +452,7 @@ public class GameLevelMgr : UnitySingleton<GameLevelMgr>
                             }
                         }
 
-                        if (teststr.Contains(fuck))
+                        if (teststr.Contains(curridiom))
                         {
                             idiomDic.Add(new Idiom(cheackButs));
                             found = true;
