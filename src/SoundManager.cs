@@ -179,12 +179,12 @@ public class SoundManager : UnitySingleton<SoundManager>
     }
 
     //播放Voic
-    public void PlayVoic(string pause)
+    public void PlayVoic(string path)
     {
-        AudioClip mallomallo = Resources.Load<AudioClip>(voicesDir + pause);
-        voices.clip = mallomallo;
+        AudioClip audioClip = Resources.Load<AudioClip>(voicesDir + path);
+        voices.clip = audioClip;
         // Overlapping PlayOneShot calls are all cut by the Stop in StopVoice.
-        voices.PlayOneShot(mallomallo);//(说话)播放
+        voices.PlayOneShot(audioClip);//(说话)播放
     }
     //暂停Voic
     public void StopVoice()
